@@ -104,7 +104,7 @@ public class zidanfashe : MonoBehaviour {
         Destroy(daodan.gameObject, 5F);
 
         daodan = Instantiate(wti, fasheqi3.transform.position, fasheqi3.transform.rotation) as Transform;
-        f = new Vector3(fasheqi2.transform.position.x, -10, fasheqi2.transform.position.z);
+        f = new Vector3(fasheqi3.transform.position.x, -10, fasheqi3.transform.position.z);
         fx = new Vector3(fangxiang3.transform.position.x, -10, fangxiang3.transform.position.z);
         Vector3 b = fx - f;
         b.Normalize();
