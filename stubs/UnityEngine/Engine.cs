@@ -442,7 +442,7 @@ namespace UnityEngine
     /// <summary>Kept in a file as key=value lines, so a record written in one run is read in the next.</summary>
     public static class PlayerPrefs
     {
-        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PlayerPrefs.txt");
+        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "PlayerPrefs.txt");
 
         static List<string> Lines()
         {
