@@ -50,8 +50,9 @@ public static class changjing1
             Set(gun, "daodan" + letter, Prefab(missile));
         }
 
-        new GameObject("Main Camera").AddComponent<shexianggensui>().zhuti = ship.transform;
-        GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -1);
+        GameObject camera = new GameObject("Main Camera");
+        camera.transform.position = new Vector3(0, 0, -1);
+        camera.AddComponent<shexianggensui>().zhuti = ship.transform;
 
         scen1UI ui = new GameObject("Canvas").AddComponent<scen1UI>();
         ui.feiji = ship.transform;
