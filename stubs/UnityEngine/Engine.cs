@@ -202,13 +202,14 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).go;
+            Component part = original as Component;
+            GameObject source = part == null ? original as GameObject : part.go;
             GameObject copy = Copy(source);
             copy.name = source.name + "(Clone)";
             copy.activeSelf = true;
             copy.transform.rotation = rotation;
             copy.transform.position = position;
-            return original is GameObject ? copy as T : copy.components[source.components.IndexOf((Component)(Object)original)] as T;
+            return part == null ? copy as T : copy.components[source.components.IndexOf(part)] as T;
         }
 
         static GameObject Copy(GameObject source)
