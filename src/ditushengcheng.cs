@@ -155,7 +155,7 @@ public class ditushengcheng : MonoBehaviour
             j1 =j1+1;
             yield return 0;
         }
-        if (10 <= boshu && boshu < 20)
+        else if (10 <= boshu && boshu < 20)
         {
             Vector3 xmzss = new Vector3(0, 0, 0);
             Transform xmzx = Instantiate(yunshi, xmzss, pengzhuangwuti.transform.rotation);
@@ -192,7 +192,7 @@ public class ditushengcheng : MonoBehaviour
             j2 = j2 + 1;
             yield return 0;
         }
-        if(20 <= boshu && boshu < 30)
+        else if(20 <= boshu && boshu < 30)
         {
             Vector3 xmzss = new Vector3(0, 0, 0);
             Transform xmzx = Instantiate(yunshi, xmzss, pengzhuangwuti.transform.rotation);
@@ -233,7 +233,7 @@ public class ditushengcheng : MonoBehaviour
             j3 = j3 + 1;
             yield return 0;
         }
-        if (30 <= boshu)
+        else if (30 <= boshu)
         {
             Vector3 xmzss = new Vector3(0, 0, 0);
             Transform xmzx = Instantiate(yunshi, xmzss, pengzhuangwuti.transform.rotation);

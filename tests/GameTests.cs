@@ -251,7 +251,12 @@ public class GameTests : IDisposable
         Assert.NotNull(GameObject.Find("xmz2"));
         Assert.Null(GameObject.Find("xmz3"));
 
-        Map.boshu = 10;
+        // The wave after the tenth marker is the first of tier two, and the tenth lays no other.
+        Map.boshu = 9;
+        Pass();
+        Do("wait 1");
+        Assert.Null(GameObject.Find("xmz10"));
+        Assert.DoesNotContain("destroyed", output.ToString());
         Pass();
         Assert.Equal(12, Planets("xmz10").Length);
         Assert.Contains(Planets("xmz10"), g => g.name == "yunshi2(Clone)");
