@@ -24,12 +24,12 @@ public class zidan : MonoBehaviour {
         // 行星死亡
         if (collision.gameObject.CompareTag("yunshia"))
         {
-            Transform t_guang = Instantiate(guang, transform.position, transform.rotation) as Transform;
+            Transform t_guang = Instantiate(guang, transform.position, transform.rotation);
             // The spawned copies are freed on timers, so repeated hits do not pile up objects.
             Destroy(t_guang.gameObject, 5F);
 
             // 行星音效
-            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation) as Transform;
+            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation);
             Destroy(t_yinxiao.gameObject, 2F);
             
         }

@@ -27,15 +27,15 @@ public class zidan2 : MonoBehaviour {
         // 行星死亡
         if (collision.gameObject.CompareTag("yunshia"))
         {
-            Transform t_guang = Instantiate(guang, transform.position, transform.rotation) as Transform;
+            Transform t_guang = Instantiate(guang, transform.position, transform.rotation);
             Destroy(t_guang.gameObject, 5F);
 
             // 行星音效
-            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation) as Transform;
+            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation);
             Destroy(t_yinxiao.gameObject, 2F);
 
             // 行星爆炸特效
-            Transform t_btexiao = Instantiate(btexiao, transform.position, transform.rotation) as Transform;
+            Transform t_btexiao = Instantiate(btexiao, transform.position, transform.rotation);
             Destroy(t_btexiao.gameObject,1F);
 
             // The 1 second delay matches the explosion effect's lifetime.

@@ -25,12 +25,12 @@ public class zidan5 : MonoBehaviour {
         // 行星死亡
         if (collision.gameObject.CompareTag("yunshia"))
         {
-            Transform t_guang = Instantiate(guang, transform.position, transform.rotation) as Transform;
+            Transform t_guang = Instantiate(guang, transform.position, transform.rotation);
             // The light and sound copies expire after 5 s and 2 s.
             Destroy(t_guang.gameObject, 5F);
 
             // 行星音效
-            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation) as Transform;
+            Transform t_yinxiao = Instantiate(yinxiao, transform.position, transform.rotation);
             Destroy(t_yinxiao.gameObject, 2F);
 
         }

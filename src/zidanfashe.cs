@@ -73,7 +73,7 @@ public class zidanfashe : MonoBehaviour {
     public void Daodan1()
     {
         // Each missile is aimed from its launcher toward its paired direction point.
-        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation);
         // Both points are flattened to y -10, so the aim is horizontal only and height differences
         // are ignored.
         f = new Vector3(fasheqi1.transform.position.x, -10, fasheqi1.transform.position.z);
@@ -94,7 +94,7 @@ public class zidanfashe : MonoBehaviour {
     public void Daodan2()
     {
         // Level 2 fires a two-missile volley from launchers 2 and 3.
-        daodan = Instantiate(wti, fasheqi2.transform.position, fasheqi2.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi2.transform.position, fasheqi2.transform.rotation);
         f = new Vector3(fasheqi2.transform.position.x, -10, fasheqi2.transform.position.z);
         fx = new Vector3(fangxiang2.transform.position.x, -10, fangxiang2.transform.position.z);
         Vector3 a = fx - f;
@@ -103,7 +103,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi3.transform.position, fasheqi3.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi3.transform.position, fasheqi3.transform.rotation);
         f = new Vector3(fasheqi3.transform.position.x, -10, fasheqi3.transform.position.z);
         fx = new Vector3(fangxiang3.transform.position.x, -10, fangxiang3.transform.position.z);
         Vector3 b = fx - f;
@@ -117,7 +117,7 @@ public class zidanfashe : MonoBehaviour {
     public void Daodan3()
     {
         // Level 3 fires from launchers 1, 4 and 5.
-        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation);
         f = new Vector3(fasheqi1.transform.position.x, -10, fasheqi1.transform.position.z);
         fx = new Vector3(fangxiang1.transform.position.x, -10, fangxiang1.transform.position.z);
         Vector3 a = fx - f;
@@ -126,7 +126,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi4.transform.position, fasheqi4.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi4.transform.position, fasheqi4.transform.rotation);
         f = new Vector3(fasheqi4.transform.position.x, -10, fasheqi4.transform.position.z);
         fx = new Vector3(fangxiang4.transform.position.x, -10, fangxiang4.transform.position.z);
         Vector3 b = fx - f;
@@ -135,7 +135,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi5.transform.position, fasheqi5.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi5.transform.position, fasheqi5.transform.rotation);
         f = new Vector3(fasheqi5.transform.position.x, -10, fasheqi5.transform.position.z);
         fx = new Vector3(fangxiang5.transform.position.x, -10, fangxiang5.transform.position.z);
         Vector3 c = fx - f;
@@ -150,7 +150,7 @@ public class zidanfashe : MonoBehaviour {
     public void Daodan4()
     {
         // Level 4 fires all five launchers.
-        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi1.transform.position, fasheqi1.transform.rotation);
         f = new Vector3(fasheqi1.transform.position.x, -10, fasheqi1.transform.position.z);
         fx = new Vector3(fangxiang1.transform.position.x, -10, fangxiang1.transform.position.z);
         Vector3 a = fx - f;
@@ -159,7 +159,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi2.transform.position, fasheqi2.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi2.transform.position, fasheqi2.transform.rotation);
         f = new Vector3(fasheqi2.transform.position.x, -10, fasheqi2.transform.position.z);
         fx = new Vector3(fangxiang2.transform.position.x, -10, fangxiang2.transform.position.z);
         Vector3 b = fx - f;
@@ -167,7 +167,7 @@ public class zidanfashe : MonoBehaviour {
         daodan.GetComponent<Rigidbody>().AddForce(b * fashesudu);
         
         Destroy(daodan.gameObject, 5F);
-        daodan = Instantiate(wti, fasheqi3.transform.position, fasheqi3.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi3.transform.position, fasheqi3.transform.rotation);
         f = new Vector3(fasheqi3.transform.position.x, -10, fasheqi3.transform.position.z);
         fx = new Vector3(fangxiang3.transform.position.x, -10, fangxiang3.transform.position.z);
         Vector3 c = fx - f;
@@ -176,7 +176,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi4.transform.position, fasheqi4.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi4.transform.position, fasheqi4.transform.rotation);
         f = new Vector3(fasheqi4.transform.position.x, -10, fasheqi4.transform.position.z);
         fx = new Vector3(fangxiang4.transform.position.x, -10, fangxiang4.transform.position.z);
         Vector3 d = fx - f;
@@ -185,7 +185,7 @@ public class zidanfashe : MonoBehaviour {
         
         Destroy(daodan.gameObject, 5F);
 
-        daodan = Instantiate(wti, fasheqi5.transform.position, fasheqi5.transform.rotation) as Transform;
+        daodan = Instantiate(wti, fasheqi5.transform.position, fasheqi5.transform.rotation);
         f = new Vector3(fasheqi5.transform.position.x, -10, fasheqi5.transform.position.z);
         fx = new Vector3(fangxiang5.transform.position.x, -10, fangxiang5.transform.position.z);
         Vector3 e = fx - f;
