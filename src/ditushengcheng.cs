@@ -75,7 +75,7 @@ public class ditushengcheng : MonoBehaviour
             // The next marker goes 20 units ahead, where each wave starts, so waves tile the
             // track. A marker at z=100 gives a new marker at 120 and obstacles at z 120–139.
             Vector3 pzz = new Vector3(collision.transform.position.x, collision.transform.position.y, collision.transform.position.z + 20);
-            Transform pzy = Instantiate(shengchengpengzhuang, pzz, collision.transform.rotation);
+            Instantiate(shengchengpengzhuang, pzz, collision.transform.rotation);
             // This must be set before the coroutines start, because their first part runs inside
             // StartCoroutine and reads it. Destroy below waits until frame end, so the position is
             // still readable.
@@ -98,11 +98,11 @@ public class ditushengcheng : MonoBehaviour
             // Play restarts the clip if it is still sounding from an earlier hit.
             bz.Play();
             GameObject.Find("Canvas").GetComponent<scen1UI>().shouji();
-            Transform btesneg= Instantiate(btexiao, this.transform.position,this.transform.rotation);
-            Transform denguang = Instantiate(dengguang, this.transform.position, this.transform.rotation);
+            Transform t_btexiao = Instantiate(btexiao, this.transform.position,this.transform.rotation);
+            Transform t_dengguang = Instantiate(dengguang, this.transform.position, this.transform.rotation);
             // The effects remove themselves: the light after 5 seconds, the burst after 1 second.
-            Destroy(denguang.gameObject, 5f);
-            Destroy(btesneg.gameObject, 1f);
+            Destroy(t_dengguang.gameObject, 5f);
+            Destroy(t_btexiao.gameObject, 1f);
 
         }
     }
@@ -115,7 +115,7 @@ public class ditushengcheng : MonoBehaviour
         if (jiachengshu < 1)
         {
             Vector3 aaa = new Vector3(pengzhuangwuti.transform.position.x + jiachengx, pengzhuangwuti.transform.position.y, pengzhuangwuti.transform.position.z + 20 + jiachengz);
-            Transform a1 = Instantiate(jiacheng, aaa, pengzhuangwuti.transform.rotation);
+            Instantiate(jiacheng, aaa, pengzhuangwuti.transform.rotation);
         }
         yield return 0;
     }
