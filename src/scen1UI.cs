@@ -118,7 +118,7 @@ public class scen1UI : MonoBehaviour {
         {
             jibie = 4;
         }
-        shengming.text = (string.Empty + jibie);
+        shengming.text = jibie.ToString();
     }
     /// <summary>
     /// A hit drops one level. At level 1 it ends the game and the level stays 1.
@@ -131,7 +131,7 @@ public class scen1UI : MonoBehaviour {
         {
             youxijieshu();
         }
-        shengming.text = (string.Empty + jibie);
+        shengming.text = jibie.ToString();
     }
 
 
